@@ -1,0 +1,39 @@
+using UnityEngine;
+
+/// <summary>
+/// Hidden until the first move on x. Moving left faces y=270 and moving right faces y=90, with no
+/// tilt, applied again every frame.
+/// </summary>
+public class FixRotateCohete : MonoBehaviour {
+
+	MeshRenderer _renderer;
+	float x_initial_position;
+	float y_rotate = -1;
+
+
+	void Awake()
+	{
+		_renderer = GetComponent<MeshRenderer>();
+		_renderer.enabled = false ;
+		x_initial_position = this.transform.position.x;
+	}
+	void Start(){
+		
+	}
+	void Update () {
+		if (y_rotate != -1) {
+			this.transform.eulerAngles = new Vector3(0, y_rotate, 0);
+		}
+		else
+		if (x_initial_position != this.transform.position.x) {
+			if(x_initial_position > this.transform.position.x){
+				y_rotate = 270;
+			}
+			else{
+				y_rotate = 90;	
+			}
+			_renderer.enabled = true; 
+		}
+		
+	}
+}
