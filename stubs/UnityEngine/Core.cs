@@ -171,6 +171,7 @@ namespace UnityEngine
 			}
 			return null;
 		}
+		public T[] GetComponents<T>() { return components.FindAll(c => c is T).ConvertAll(c => (T)(object)c).ToArray(); }
 		public T GetComponentInChildren<T>()
 		{
 			T found = GetComponent<T>();
