@@ -143,6 +143,7 @@ public static partial class Scenes
 		}
 		DownloadImage download = Child(managers, "DownloadImage").AddComponent<DownloadImage>();
 		download.url = System.Array.ConvertAll(Resources.Load("urls").ToString().Split('\n'), u => u.Trim());
+		download.loadingPanel = Host.Prefab("LoadingPanel", p => Child(p, "PrimeraCarga"));
 		Child(managers, "AssetBundleAdapter").AddComponent<AssetBundleAdapter>();
 		Child(managers, "DragonSouls").AddComponent<DragonSouls>();
 		BuildHubManagers(managers);

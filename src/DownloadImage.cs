@@ -353,7 +353,7 @@ public class DownloadImage : Singletone<DownloadImage>
             print("Character " + unlockedChars[i] + " saved in " + Application.persistentDataPath + "/DownloadedImages/" + " successfully.");
             ShowLoadingPanel(false);
         }
-        AssetBundleAdapter.instance.ChangePortraitsFromDisk(unlockedChars.ToArray(),unlockedCharsPortraits.ToArray());
+        StartCoroutine(AssetBundleAdapter.instance.ChangePortraitsFromDisk(unlockedChars.ToArray(),unlockedCharsPortraits.ToArray()));
         PlayerPrefs.SetInt("FirstLoad", 1);
         isLoadingFirst = false;
         // Runs Init again; "FirstLoad" is now set, so only the disk load starts.
