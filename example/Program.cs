@@ -57,14 +57,14 @@ quit";
 		switch (word[0])
 		{
 			case "press": Press(Object(word[1]), word[2], word.Length > 3 ? word[3] : null); break;
-			case "click": Host.Click(Object(word[1])); break;
+			case "click": Host.Click(Object(string.Join(" ", word, 1, word.Length - 1))); break;
 			case "on": Object(word[1]).SetActive(true); break;
 			case "off": Object(word[1]).SetActive(false); break;
 			case "wait": Host.Run(float.Parse(word[1], CultureInfo.InvariantCulture)); return;
 			case "video": Advertisement.result = (ShowResult)Enum.Parse(typeof(ShowResult), word[1], true); return;
 			case "win": UFE.EndGame(true); break;
 			case "lose": UFE.EndGame(false); break;
-			case "show": Show(Object(word[1])); return;
+			case "show": Show(Object(string.Join(" ", word, 1, word.Length - 1))); return;
 			case "prefs":
 				foreach (var kv in Host.Prefs) Console.WriteLine(kv.Key + " = " + kv.Value);
 				return;
@@ -89,7 +89,7 @@ quit";
 			{
 				ParameterInfo[] p = m.GetParameters();
 				if (m.Name != method || p.Length != (arg == null ? 0 : 1)) continue;
-				m.Invoke(c, arg == null ? null : new[] { Convert.ChangeType(arg, p[0].ParameterType, CultureInfo.InvariantCulture) });
+				m.Invoke(c, arg == null ? null : new[] { typeof(Component).IsAssignableFrom(p[0].ParameterType) ? Object(arg).GetComponent(p[0].ParameterType) : Convert.ChangeType(arg, p[0].ParameterType, CultureInfo.InvariantCulture) });
 				return;
 			}
 		}

@@ -4,6 +4,7 @@ using System.Collections;
 public class CheckInternet : MonoBehaviour {
 
     GameObject connTextClone;
+    public string address = "http://google.com";
 
 	// Use this for initialization
     // Llamamos a la corrutina desde el inicio
@@ -19,7 +20,7 @@ public class CheckInternet : MonoBehaviour {
     IEnumerator CheckConnectionToMasterServer(int wait = 0)
     {
         bool isConnected = false;
-        WWW www = new WWW("http://google.com");
+        WWW www = new WWW(address);
         yield return www;
         if (www.error != null)
         {

@@ -13,6 +13,9 @@ public abstract class HostTest : IDisposable
 	protected HostTest()
 	{
 		Host.Reset(data);
+		// The connection check reads a file here, so no test needs the portrait server.
+		File.WriteAllText(Path.Combine(data, "online"), "");
+		Scenes.Server = "file://" + Path.Combine(data, "online");
 	}
 
 	public virtual void Dispose()
