@@ -66,7 +66,5 @@ public class AnaliticsStoryMode : Singletone<AnaliticsStoryMode>
 			UFE.config.aiOptions.inputFrequency = 0f;
 		break;
 		}
-			// This line runs after the switch and overwrites its value with 0 for every stage.
-			UFE.config.aiOptions.inputFrequency = 0f;
 	}
 }

@@ -31,6 +31,12 @@ public class DefaultMainMenuScreen : MonoBehaviour
 
 public class DefaultBattleGUI : MonoBehaviour { }
 
+/// <summary>A result screen after a fight: its button goes back to the main menu.</summary>
+public class DefaultResultScreen : MonoBehaviour
+{
+	public void GoToMainMenu() { Application.LoadLevel(UFE.mainMenuScene); }
+}
+
 public class StoryModeTextureScreen : MonoBehaviour
 {
 	public bool skippable = true;

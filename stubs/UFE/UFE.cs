@@ -33,6 +33,8 @@ public static class UFE
 	public static int storyModeResets;
 	/// <summary>The scene that DefaultMainMenuScreen loads to start a fight.</summary>
 	public static string battleScene = "Battle";
+	/// <summary>The scenes shown when player 1 wins or loses, and the main menu that they go back to.</summary>
+	public static string winScene = "Win", loseScene = "Lose", mainMenuScene = "LoadingAsync";
 
 	public static event Action<CharacterInfo, CharacterInfo> OnGameEnds;
 	public static event Action<HitBox, MoveInfo, CharacterInfo> OnHit;
@@ -52,12 +54,13 @@ public static class UFE
 		Debug.Log("UFE: story mode reset");
 	}
 
-	/// <summary>Host side: the fight ends, OnGameEnds gets winner and loser.</summary>
+	/// <summary>Host side: the fight ends, OnGameEnds gets winner and loser, then the result scene loads.</summary>
 	public static void EndGame(bool player1Wins)
 	{
 		CharacterInfo p1 = config.player1Character, p2 = config.player2Character;
 		Debug.Log("UFE: game ends, player " + (player1Wins ? 1 : 2) + " wins");
 		if (OnGameEnds != null) OnGameEnds(player1Wins ? p1 : p2, player1Wins ? p2 : p1);
+		Application.LoadLevel(player1Wins ? winScene : loseScene);
 	}
 
 	/// <summary>Host side: a hit lands.</summary>
