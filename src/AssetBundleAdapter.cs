@@ -23,7 +23,7 @@ public class AssetBundleAdapter : Singletone<AssetBundleAdapter> {
 
     public void ChangeCharacterPrefab(int charIndex, AssetBundle bundle, string assetName)
     {
-        
+        GameObject.Find("CharacterManager/" + UFE.config.characters[charIndex].characterName).GetComponent<Character>().Prefab = bundle.LoadAsset(assetName) as GameObject;
     }
 
     /// <summary>

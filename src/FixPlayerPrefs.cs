@@ -8,6 +8,7 @@ public class FixPlayerPrefs : MonoBehaviour
 
 	void Awake()
 	{
+		cha = GetComponent<Character>();
 		// The counter i is a field, so it starts at 0 only on the first Awake of this component.
 		foreach (var info in UFE.config.characters)
 		{

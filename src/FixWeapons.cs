@@ -31,6 +31,7 @@ public class FixWeapons : MonoBehaviour
 	/// </summary>
 	void Start()
 	{
+		UFE.OnHit += OnHit;
 		if (SimpleTrail)
 		{
 			SimpleTrail.Deactivate();
@@ -199,4 +200,6 @@ public class FixWeapons : MonoBehaviour
 	{
 		Finished();
 	}
+
+	void OnDestroy() { UFE.OnHit -= OnHit; }
 }
