@@ -12,6 +12,7 @@ using UnityEngine.Advertisements;
 public static class Program
 {
 	const string Help = @"press PATH METHOD [ARG]   call a public method of the object's scripts, as a button does
+                          (ARG: a number, true/false, a text, or an object's path where the method takes a script)
 click PATH                tap the object
 on PATH | off PATH        activate or deactivate the object
 wait SECONDS              let the game run

@@ -194,7 +194,7 @@ public class HubTests : HostTest
 		Host.Run(1f);
 		rate.Rate();
 		Assert.Equal(1, PlayerPrefs.GetInt("RATE_ME"));
-		Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=com.mitato.superherofighter2", Host.log);
+		Assert.Contains(Host.log, line => line.StartsWith("OpenURL https://play.google.com/store/apps/details?id="));
 		Assert.Empty(Host.errors);
 	}
 

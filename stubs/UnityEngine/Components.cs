@@ -33,20 +33,10 @@ namespace UnityEngine
 		readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 		readonly Dictionary<string, Vector2> scales = new Dictionary<string, Vector2>();
 
-		public Material() { }
-		public Material(Material source)
-		{
-			name = source.name;
-			offsets = new Dictionary<string, Vector2>(source.offsets);
-			scales = new Dictionary<string, Vector2>(source.scales);
-		}
-
 		public void SetTextureOffset(string property, Vector2 offset) { offsets[property] = offset; }
 		public void SetTextureScale(string property, Vector2 scale) { scales[property] = scale; }
 		public Vector2 GetTextureOffset(string property) { Vector2 v; return offsets.TryGetValue(property, out v) ? v : new Vector2(0f, 0f); }
 		public Vector2 GetTextureScale(string property) { Vector2 v; return scales.TryGetValue(property, out v) ? v : new Vector2(1f, 1f); }
-
-		protected internal override Object Clone() { return new Material(this); }
 	}
 
 	public class Renderer : Component
@@ -54,18 +44,6 @@ namespace UnityEngine
 		public bool enabled = true;
 		// Copies of a renderer share its material, as in Unity.
 		public Material sharedMaterial = new Material();
-		Material own;
-
-		// The renderer's own copy of the shared material, made on first use.
-		public Material material
-		{
-			get
-			{
-				if (own == null) sharedMaterial = own = sharedMaterial == null ? new Material() : new Material(sharedMaterial);
-				return own;
-			}
-			set { sharedMaterial = own = value; }
-		}
 	}
 
 	public class MeshRenderer : Renderer { }

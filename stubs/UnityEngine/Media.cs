@@ -59,20 +59,6 @@ namespace UnityEngine
 				return stream.ToArray();
 			}
 		}
-
-		// As in Unity, y counts from the bottom row.
-		public Color GetPixel(int x, int y)
-		{
-			int i = ((height - 1 - y) * width + x) * 4;
-			return new Color(pixels[i] / 255f, pixels[i + 1] / 255f, pixels[i + 2] / 255f, pixels[i + 3] / 255f);
-		}
-
-		protected internal override Object Clone()
-		{
-			Texture2D copy = (Texture2D)base.Clone();
-			copy.pixels = (byte[])pixels.Clone();
-			return copy;
-		}
 	}
 
 	public class Sprite : Object
