@@ -8,8 +8,6 @@ using Xunit;
 public class HubTests : HostTest
 {
 	const string Offline = "http://127.0.0.1:1/";
-	string online;
-
 	static GameObject Find(string path) { return Host.Find(path); }
 
 	/// <summary>A returning player with Ares at level 3 (his portrait on disk) reaches the hub.</summary>
@@ -18,7 +16,6 @@ public class HubTests : HostTest
 		string png = Path.Combine(data, "DownloadedImages", "0.png");
 		Directory.CreateDirectory(Path.GetDirectoryName(png));
 		File.WriteAllBytes(png, new Texture2D(4, 4).EncodeToPNG());
-		online = "file://" + png;
 		PlayerPrefs.SetString("FIRST_RUN", "no");
 		PlayerPrefs.SetInt("FirstLoad", 1);
 		PlayerPrefs.SetInt("IsKilled", 1);
@@ -28,23 +25,11 @@ public class HubTests : HostTest
 		Host.Step();
 		Host.Step();
 		Assert.Equal("LoadingAsync", Application.loadedLevelName);
-		return Online();
+		return Find("CheckInternet").GetComponent<CheckInternet>();
 	}
 
 	/// <summary>The hub again, as after a fight.</summary>
-	CheckInternet Reload()
-	{
-		Host.Load("LoadingAsync");
-		return Online();
-	}
-
-	/// <summary>The connection check reads a file instead of the server.</summary>
-	CheckInternet Online()
-	{
-		CheckInternet check = Find("CheckInternet").GetComponent<CheckInternet>();
-		check.address = online;
-		return check;
-	}
+	static void Reload() { Host.Load("LoadingAsync"); }
 
 	[Fact]
 	public void CardUpgradeSpendsSoulsOnlyWhenThereAreEnough()
@@ -213,7 +198,7 @@ public class HubTests : HostTest
 		Host.Step();
 		Assert.True(panel.activeSelf);
 		Assert.Equal(0f, Time.timeScale);
-		retry.address = online;
+		retry.address = Scenes.Server;
 		retry.Retry();
 		Host.Step();
 		Assert.False(panel.activeSelf);
