@@ -103,8 +103,7 @@ public static partial class Scenes
 		look.Lvl_2_GoodEvil = Child(look.NivelesCartas[2], "Bando").AddComponent<Image>();
 		look.Lvl_3_GoodEvil = look.NivelesCartas[3].AddComponent<Image>();
 		look.NivelesCartas[3].AddComponent<StarsConstructor>();
-		GameObject stars = Child(Child(look.NivelesCartas[3], "Estrellas"), "EstrellasGroup");
-		for (int i = 0; i < 5; i++) Child(stars, "Estrella" + i).SetActive(false);
+		foreach (GameObject star in Stars(Child(Child(look.NivelesCartas[3], "Estrellas"), "EstrellasGroup"))) star.SetActive(false);
 		return card;
 	}
 

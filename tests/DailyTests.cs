@@ -28,11 +28,7 @@ public class DailyTests : HostTest
 		Advertisement.result = ShowResult.Finished;
 		string png = Path.Combine(data, "portrait.png");
 		File.WriteAllBytes(png, new Texture2D(16, 16).EncodeToPNG());
-		// A returning player: the language scene goes on to Start, and Start to the hub.
-		PlayerPrefs.SetString("FIRST_RUN", "no");
-		foreach (string key in new[] { "FirstLoad", "IsKilled", "Rewarded" }) PlayerPrefs.SetInt(key, 1);
-		Scenes.Register();
-		Host.Load("SeleccionIdioma");
+		ReturningPlayer();
 		Host.Run(1);
 		Assert.Equal("LoadingAsync", Application.loadedLevelName);
 		Host.Find("Managers/DownloadImage").GetComponent<DownloadImage>().url = Enumerable.Repeat("file://" + png, 12).ToArray();

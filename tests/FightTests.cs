@@ -17,12 +17,8 @@ public class FightTests : HostTest
 		Advertisement.ready = true;
 		Advertisement.result = ShowResult.Finished;
 		Advertisement.shown.Clear();
-		PlayerPrefs.SetString("FIRST_RUN", "no");
-		PlayerPrefs.SetInt("IsKilled", 1);
-		PlayerPrefs.SetInt("FirstLoad", 1);
 		for (int i = 0; i < levels.Length; i++) PlayerPrefs.SetInt(Scenes.Heroes[i] + "NivelPersonaje", levels[i]);
-		Scenes.Register();
-		Host.Load("SeleccionIdioma");
+		ReturningPlayer();
 		Host.Run(2f);
 		menu = Host.Find("CanvasGroup/Canvas/MainMenuDificultad");
 	}

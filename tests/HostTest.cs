@@ -18,6 +18,16 @@ public abstract class HostTest : IDisposable
 		Scenes.Server = "file://" + Path.Combine(data, "online");
 	}
 
+	/// <summary>A player whose first run is done: the language scene goes on to Start, and Start to the hub.</summary>
+	protected static void ReturningPlayer()
+	{
+		PlayerPrefs.SetString("FIRST_RUN", "no");
+		PlayerPrefs.SetInt("FirstLoad", 1);
+		PlayerPrefs.SetInt("IsKilled", 1);
+		Scenes.Register();
+		Host.Load("SeleccionIdioma");
+	}
+
 	public virtual void Dispose()
 	{
 		Host.Reset(data);

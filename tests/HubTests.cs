@@ -16,12 +16,8 @@ public class HubTests : HostTest
 		string png = Path.Combine(data, "DownloadedImages", "0.png");
 		Directory.CreateDirectory(Path.GetDirectoryName(png));
 		File.WriteAllBytes(png, new Texture2D(4, 4).EncodeToPNG());
-		PlayerPrefs.SetString("FIRST_RUN", "no");
-		PlayerPrefs.SetInt("FirstLoad", 1);
-		PlayerPrefs.SetInt("IsKilled", 1);
 		PlayerPrefs.SetInt("AresNivelPersonaje", 3);
-		Scenes.Register();
-		Host.Load("SeleccionIdioma");
+		ReturningPlayer();
 		Host.Step();
 		Host.Step();
 		Assert.Equal("LoadingAsync", Application.loadedLevelName);

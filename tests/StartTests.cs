@@ -32,12 +32,8 @@ public class StartTests : HostTest
 	/// <summary>A player whose first run is done: the language scene loads Start, then the hub.</summary>
 	void ReturningStart(params string[] levelThree)
 	{
-		PlayerPrefs.SetString("FIRST_RUN", "no");
-		PlayerPrefs.SetInt("FirstLoad", 1);
-		PlayerPrefs.SetInt("IsKilled", 1);
 		foreach (string hero in levelThree) PlayerPrefs.SetInt(hero + "NivelPersonaje", 3);
-		Scenes.Register();
-		Host.Load("SeleccionIdioma");
+		ReturningPlayer();
 		Host.Step();
 		Serve();
 		Host.Run(2);
