@@ -19,6 +19,8 @@ public static partial class Scenes
 	{
 		Child(managers, "DificultadManager").AddComponent<DificultadManager>();
 		Child(managers, "AnaliticsStoryMode").AddComponent<AnaliticsStoryMode>();
+		// Its Start subscribes to UFE.OnGameEnds once, and its 30 s guard spans the fights.
+		Child(managers, "AddSoulstones").AddComponent<AddSoulstones>();
 	}
 
 	/// <summary>
@@ -61,7 +63,6 @@ public static partial class Scenes
 	{
 		GameObject battle = new GameObject("Battle");
 		battle.AddComponent<AjustarVida>();
-		battle.AddComponent<AddSoulstones>();
 		AnaliticsCustomEventMibetia screen = battle.AddComponent<AnaliticsCustomEventMibetia>();
 		screen.onStart = true;
 		screen.name = "Combate";
@@ -84,18 +85,18 @@ public static partial class Scenes
 		Child(canvas, "Pausa").AddComponent<PauseUfeOnEnable>().gameObject.SetActive(false);
 	}
 
-	/// <summary>The win screen raises the story stage; both report the result and go back to the hub.</summary>
+	/// <summary>A story win raises the story stage; both screens report the result and go back to the hub.</summary>
 	static void Result(bool won)
 	{
 		GameObject result = new GameObject(won ? "Win" : "Lose");
-		if (won)
+		if (won) result.AddComponent<AnaliticsSendWin>();
+		else result.AddComponent<AnaliticsSendLose>();
+		if (won && UFE.gameMode == GameMode.StoryMode)
 		{
-			result.AddComponent<AnaliticsSendWin>();
 			ModifyStoryModeStage stage = result.AddComponent<ModifyStoryModeStage>();
 			stage.onStart = true;
 			stage.modifier = 1;
 		}
-		else result.AddComponent<AnaliticsSendLose>();
 		Child(result, "Menu").AddComponent<DefaultResultScreen>();
 	}
 
@@ -104,17 +105,5 @@ public static partial class Scenes
 		List<GameObject> stars = new List<GameObject>();
 		for (int i = 0; i < 5; i++) stars.Add(Child(parent, "Estrella" + i));
 		return stars;
-	}
-}
-
-/// <summary>
-/// Host side: the difficulty buttons. No script of the game sets DificultadManager.dificultad, so this
-/// stands in for the buttons' binding: 1 easy, 2 normal, 3 hard, 4 very hard.
-/// </summary>
-public class ElegirDificultad : MonoBehaviour
-{
-	public void elegir(int dificultad)
-	{
-		Singletone<DificultadManager>.instance.dificultad = dificultad;
 	}
 }

@@ -87,27 +87,31 @@ public class FightTests : HostTest
 	}
 
 	[Fact]
-	public void AWinAddsSoulsByDifficultyOncePerFight()
+	public void AWinAddsSoulsByDifficultyAndTheEndOfFightAdShowsAtMostEvery30Seconds()
 	{
 		Hub(0, 0, 3);
 		int[] souls = { 2, 3, 5 };
 		for (int d = 2; d <= 4; d++)
 		{
 			Fight(d);
-			int before = DragonSouls.instance.dragonSouls, ads = Advertisement.shown.Count;
-			UFE.EndGame(true);
+			int before = DragonSouls.instance.dragonSouls;
 			UFE.EndGame(true);
 			Host.Step();
 			Assert.Equal(before + souls[d - 2], DragonSouls.instance.dragonSouls);
-			Assert.Equal(ads + 1, Advertisement.shown.Count);
 			BackToHub();
+			// A win less than 5 s after the last one counts for nothing.
+			Host.Run(5f);
 		}
+		Assert.Single(Advertisement.shown);
+
+		Host.Run(10f);
 		Fight(4);
 		int kept = DragonSouls.instance.dragonSouls;
 		UFE.EndGame(false);
 		Host.Step();
 		Assert.Equal(kept, DragonSouls.instance.dragonSouls);
 		Assert.Equal("Lose", Application.loadedLevelName);
+		Assert.Equal(2, Advertisement.shown.Count);
 	}
 
 	[Fact]
@@ -128,10 +132,16 @@ public class FightTests : HostTest
 		Assert.Equal(0.25f, UFE.config.aiOptions.inputFrequency);
 
 		BackToHub();
+		Fight(2, false);
+		UFE.EndGame(true);
+		Host.Run(1f);
+		Assert.Equal(1, AnaliticsStoryMode.instance.stage);
+
+		BackToHub();
 		Fight(2);
 		UFE.EndGame(false);
 		Host.Run(1f);
 		Assert.Equal(1, AnaliticsStoryMode.instance.stage);
-		Assert.Equal(new[] { "Combate", "Round WON 0", "Combate", "Round LOST 1" }, Analytics.gua.screenHits);
+		Assert.Equal(new[] { "Combate", "Round WON 0", "Combate", "Round WON 1", "Combate", "Round LOST 1" }, Analytics.gua.screenHits);
 	}
 }

@@ -25,6 +25,7 @@ public class DefaultMainMenuScreen : MonoBehaviour
 		}
 		UFE.config.player1Character = UFE.config.characters[selectable[0]];
 		UFE.config.player2Character = UFE.config.characters[selectable[Random.Range(0, selectable.Count)]];
+		UFE.fighting = true;
 		Application.LoadLevel(UFE.battleScene);
 	}
 }

@@ -31,6 +31,8 @@ public static class UFE
 	public static GameMode gameMode;
 	public static bool paused;
 	public static int storyModeResets;
+	/// <summary>Set when a fight starts, cleared when it ends.</summary>
+	internal static bool fighting;
 	/// <summary>The scene that DefaultMainMenuScreen loads to start a fight.</summary>
 	public static string battleScene = "Battle";
 	/// <summary>The scenes shown when player 1 wins or loses, and the main menu that they go back to.</summary>
@@ -54,9 +56,15 @@ public static class UFE
 		Debug.Log("UFE: story mode reset");
 	}
 
-	/// <summary>Host side: the fight ends, OnGameEnds gets winner and loser, then the result scene loads.</summary>
+	/// <summary>Host side: the fight ends, once: OnGameEnds gets winner and loser, then the result scene loads.</summary>
 	public static void EndGame(bool player1Wins)
 	{
+		if (!fighting)
+		{
+			Debug.Log("UFE: no fight is on");
+			return;
+		}
+		fighting = false;
 		CharacterInfo p1 = config.player1Character, p2 = config.player2Character;
 		Debug.Log("UFE: game ends, player " + (player1Wins ? 1 : 2) + " wins");
 		if (OnGameEnds != null) OnGameEnds(player1Wins ? p1 : p2, player1Wins ? p2 : p1);
