@@ -53,8 +53,9 @@ public static partial class Scenes
 		vista.PanelDetalleCarta = Child(screen, "PanelDetalleCarta");
 		vista.ImagenGrande = BuildCard(vista.PanelDetalleCarta, "ImagenGrande", 0);
 		vista.ParticleParent = Child(screen, "ParticleParent").transform;
-		// CheckPlayerPrefs finds it with GameObject.Find, which sees only active objects: it shows until closed.
 		Child(screen, "RewardPanel").AddComponent<CheckPlayerPrefs>();
+		// In the game a clone made when the player opens it: closed until then, so its cards read the portraits then.
+		screen.SetActive(false);
 
 		CardConstructorManager cards = new GameObject("CardConstructorManager").AddComponent<CardConstructorManager>();
 		cards.Good = Blank("Good");

@@ -11,12 +11,12 @@ using UnityEngine.Advertisements;
 /// </summary>
 public static class Program
 {
-	const string Help = @"press PATH METHOD [ARG]   call a public method of the object's scripts, as a button does
+	const string Help = @"press PATH METHOD [ARG]   call a public method of the object's scripts, as a button does, and show what it returns
                           (ARG: a number, true/false, a text, or an object's path where the method takes a script)
 click PATH                tap the object
 on PATH | off PATH        activate or deactivate the object
 wait SECONDS              let the game run
-video finished|skipped|failed   how the next ad videos end
+video finished|skipped|failed|none   how the next ad videos end (none: no video is ready)
 win | lose                end the fight
 show PATH                 the object's state
 prefs                     list PlayerPrefs
@@ -62,7 +62,10 @@ quit";
 			case "on": Object(word[1]).SetActive(true); break;
 			case "off": Object(word[1]).SetActive(false); break;
 			case "wait": Host.Run(float.Parse(word[1], CultureInfo.InvariantCulture)); return;
-			case "video": Advertisement.result = (ShowResult)Enum.Parse(typeof(ShowResult), word[1], true); return;
+			case "video":
+				Advertisement.ready = word[1] != "none";
+				if (Advertisement.ready) Advertisement.result = (ShowResult)Enum.Parse(typeof(ShowResult), word[1], true);
+				break;
 			case "win": UFE.EndGame(true); break;
 			case "lose": UFE.EndGame(false); break;
 			case "show": Show(Object(string.Join(" ", word, 1, word.Length - 1))); return;
@@ -81,7 +84,7 @@ quit";
 		return g;
 	}
 
-	/// <summary>The first script on the object with a public method of that name taking the argument given.</summary>
+	/// <summary>The first script on the object with a public method of that name taking the argument given; what it returns is shown.</summary>
 	static void Press(GameObject g, string method, string arg)
 	{
 		foreach (Component c in g.GetComponents<Component>())
@@ -90,7 +93,8 @@ quit";
 			{
 				ParameterInfo[] p = m.GetParameters();
 				if (m.Name != method || p.Length != (arg == null ? 0 : 1)) continue;
-				m.Invoke(c, arg == null ? null : new[] { typeof(Component).IsAssignableFrom(p[0].ParameterType) ? Object(arg).GetComponent(p[0].ParameterType) : Convert.ChangeType(arg, p[0].ParameterType, CultureInfo.InvariantCulture) });
+				object r = m.Invoke(c, arg == null ? null : new[] { typeof(Component).IsAssignableFrom(p[0].ParameterType) ? Object(arg).GetComponent(p[0].ParameterType) : Convert.ChangeType(arg, p[0].ParameterType, CultureInfo.InvariantCulture) });
+				if (m.ReturnType != typeof(void)) Console.WriteLine("= " + Describe(r));
 				return;
 			}
 		}
@@ -105,11 +109,19 @@ quit";
 			Console.Write("  " + c.GetType().Name);
 			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
 			{
-				object v = f.GetValue(c);
-				Console.Write(" " + f.Name + "=" + (v is UnityEngine.Object && (UnityEngine.Object)v ? ((UnityEngine.Object)v).name : v is ICollection ? "[" + ((ICollection)v).Count + "]" : v));
+				Console.Write(" " + f.Name + "=" + Describe(f.GetValue(c)));
 			}
 			Console.WriteLine();
 		}
 		foreach (Transform child in g.transform) Console.WriteLine("  child " + child.gameObject.name + (child.gameObject.activeSelf ? "" : " (inactive)"));
+	}
+
+	/// <summary>An object by its name, a sprite or texture with its size too, a collection by its count.</summary>
+	static string Describe(object v)
+	{
+		Texture t = v is Sprite && (Sprite)v ? ((Sprite)v).texture : v as Texture;
+		if (t) return ((UnityEngine.Object)v).name + "(" + t.width + "x" + t.height + ")";
+		if (v is UnityEngine.Object && (UnityEngine.Object)v) return ((UnityEngine.Object)v).name;
+		return v is ICollection ? "[" + ((ICollection)v).Count + "]" : Convert.ToString(v, CultureInfo.InvariantCulture);
 	}
 }

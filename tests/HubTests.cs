@@ -27,13 +27,24 @@ public class HubTests : HostTest
 	/// <summary>The hub again, as after a fight.</summary>
 	static void Reload() { Host.Load("LoadingAsync"); }
 
+	/// <summary>The player opens the card screen.</summary>
+	static void OpenCards()
+	{
+		Find("CanvasGroup/Canvas/CreditsScreen(Clone)").SetActive(true);
+		Host.Step();
+	}
+
 	[Fact]
 	public void CardUpgradeSpendsSoulsOnlyWhenThereAreEnough()
 	{
 		PlayerPrefs.SetInt("dragonSoulsValue", 11);
 		Hub();
 		Host.Run(0.5f);
+		OpenCards();
 		string grid = "CreditsScreen(Clone)/ScrollView/Grid/Image ";
+		Character ares = Find("CharacterManager/Ares").GetComponent<Character>();
+		Assert.Equal(4, ares.Portraits.texture.width);
+		Assert.Same(ares.Portraits, Find(grid + "0/Card3/Mascara/Ilustracion").GetComponent<Image>().sprite);
 		Assert.Equal("12", Find(grid + "0/Almas").GetComponent<Text>().text);
 		Assert.True(Find(grid + "0/Card3/Nivel3").activeSelf);
 		Assert.True(Find(grid + "1/Card3/Nivel0").activeSelf);
@@ -44,7 +55,6 @@ public class HubTests : HostTest
 		Assert.Equal("Ares", Find("ImagenGrande/Card3/Nombre").GetComponent<Text>().text);
 
 		Card big = Find("ImagenGrande").GetComponent<Card>();
-		Character ares = Find("CharacterManager/Ares").GetComponent<Character>();
 		Transform particles = VistaDetallada.instance.ParticleParent;
 		big.upgrade();
 		Assert.Equal(3, ares.level);
@@ -81,6 +91,7 @@ public class HubTests : HostTest
 		PlayerPrefs.SetInt("Rewarded", 1);
 		Hub();
 		Host.Run(0.5f);
+		OpenCards();
 		Assert.Equal(86, DragonSouls.instance.dragonSouls);
 		Assert.Equal("86", Find("DragonStones").GetComponent<Text>().text);
 		Assert.True(Find("TutorialSoulstones/Consejo").activeSelf);
@@ -103,6 +114,9 @@ public class HubTests : HostTest
 
 		Reload();
 		Host.Run(0.5f);
+		OpenCards();
+		Assert.False(Find("RewardPanel").activeSelf);
+		Find("RewardPanel").GetComponent<CheckPlayerPrefs>().Close();
 		Assert.Equal(87, DragonSouls.instance.dragonSouls);
 		Assert.False(Find("TutorialSoulstones/Consejo").activeSelf);
 		Find("DebugAddSoulstones").SetActive(true);
