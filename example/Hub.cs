@@ -54,7 +54,7 @@ public static partial class Scenes
 		vista.ImagenGrande = BuildCard(vista.PanelDetalleCarta, "ImagenGrande", 0);
 		vista.ParticleParent = Child(screen, "ParticleParent").transform;
 		Child(screen, "RewardPanel").AddComponent<CheckPlayerPrefs>();
-		// In the game a clone made when the player opens it: closed until then, so its cards read the portraits then.
+		// In the game this screen is a clone made when the player opens it: built closed, its cards read the portraits when opened.
 		screen.SetActive(false);
 
 		CardConstructorManager cards = new GameObject("CardConstructorManager").AddComponent<CardConstructorManager>();
