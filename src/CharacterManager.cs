@@ -175,7 +175,8 @@ public class CharacterManager : Singletone<CharacterManager>
 
 	private void HandleMissingPortraitDownloaded (int resultCode)
 	{
-		// Any other result code stops the chain with the current character still first.
+		// Any other result code stops the chain with the current character still first, and the
+		// portraits fetched so far are loaded.
 		if (resultCode == 0)
 		{
 			noPortraitCharacters.RemoveAt (0);
@@ -183,7 +184,8 @@ public class CharacterManager : Singletone<CharacterManager>
 		}
 		else
 		{
-			
+			Singletone<DownloadImage>.instance.isCheckingMissingImages = false;
+			Singletone<DownloadImage>.instance.Init ();
 		}
 	}
 }

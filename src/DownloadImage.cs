@@ -107,14 +107,11 @@ public class DownloadImage : Singletone<DownloadImage>
             string url = "file://" + imagePath + charIndex[i] + ".png";
             WWW www = new WWW(url);
             yield return www;
-            // Keeps decoding until the texture is not bogus; a file that never decodes keeps this
-            // loop going for good.
-            do
-            {
-                portraits[i] = new Texture2D(4, 4, TextureFormat.DXT5, false);
-                portraits[i].name = charIndex[i].ToString();
-                www.LoadImageIntoTexture(portraits[i]);
-            } while (portraits[i].isBogus());
+            // A file that doesn't decode leaves Unity's 8x8 placeholder as that portrait.
+            portraits[i] = new Texture2D(4, 4, TextureFormat.DXT5, false);
+            portraits[i].name = charIndex[i].ToString();
+            www.LoadImageIntoTexture(portraits[i]);
+            www.Dispose();
         }
 
         Debug.Log("finished loading from disk");
@@ -137,9 +134,13 @@ public class DownloadImage : Singletone<DownloadImage>
             print("That character illustration already exists.");
             portrait = LoadImage(imagePath);
       
-            // When the file is already on disk, returnImage is ignored and the target depends on
-            // whether a CardHero clone exists in the scene.
-            if (!GameObject.Find("CardHero(Clone)"))
+            // When the file is already on disk, RequestImage gets it for returnImage 1; otherwise the
+            // target depends on whether a CardHero clone exists in the scene.
+            if (returnImage == 1)
+            {
+                RequestImage.instance.LoadImage(portrait);
+            }
+            else if (!GameObject.Find("CardHero(Clone)"))
             {
                 AssetBundleAdapter.instance.ChangeCharacterPortraitWhenBuy(charIndex, portrait);
             }
@@ -161,11 +162,15 @@ public class DownloadImage : Singletone<DownloadImage>
             // same indexing.
             WWW www = new WWW(url[charIndex]);
             yield return www;
-            do
+            portrait = new Texture2D(4, 4, TextureFormat.RGBA32, false);
+            www.LoadImageIntoTexture(portrait);
+            // A failed download or bytes that are no image leave the 8x8 placeholder: nothing is
+            // saved or handed on.
+            if (portrait.isBogus())
             {
-                portrait = new Texture2D(4, 4, TextureFormat.DXT5, false);
-                www.LoadImageIntoTexture(portrait);
-            } while (portrait.isBogus());
+                ShowLoadingPanel(false);
+                yield break;
+            }
             byte[] bytes = portrait.EncodeToPNG();
 
             File.WriteAllBytes(Application.persistentDataPath + "/DownloadedImages/" + charIndex + ".png", bytes);
@@ -202,8 +207,8 @@ public class DownloadImage : Singletone<DownloadImage>
     }
 
     /// <summary>
-    /// Passes 0 to the callback on success and 1 on a network or write failure; nothing is passed
-    /// to the adapter.
+    /// Passes 0 to the callback on success and 1 on a network failure, bytes that are no image or
+    /// a write failure; nothing is passed to the adapter.
     /// </summary>
     public IEnumerator DownloadPortrait(int characterIndex, ImageDownloadedAction imageDownloadedCallback)
     {
@@ -227,12 +232,17 @@ public class DownloadImage : Singletone<DownloadImage>
 			print ("no error");
 		}
 
+		Texture2D downloadedPortraitTexture = null;
 		if (statusCode == 0) {
-			Texture2D downloadedPortraitTexture;
-			do {
-				downloadedPortraitTexture = new Texture2D (4, 4, TextureFormat.DXT5, false);
-				www.LoadImageIntoTexture (downloadedPortraitTexture);
-			} while(downloadedPortraitTexture.isBogus ());
+			downloadedPortraitTexture = new Texture2D (4, 4, TextureFormat.RGBA32, false);
+			www.LoadImageIntoTexture (downloadedPortraitTexture);
+			// Bytes that are no image leave the 8x8 placeholder: a failure, and nothing is saved.
+			if (downloadedPortraitTexture.isBogus ()) {
+				print ("no image at " + url);
+				statusCode = 1;
+			}
+		}
+		if (statusCode == 0) {
 			byte[] bytes = downloadedPortraitTexture.EncodeToPNG ();
 
 			string filePath = Application.persistentDataPath + "/DownloadedImages/" + characterIndex + ".png";
@@ -339,13 +349,17 @@ public class DownloadImage : Singletone<DownloadImage>
 
             yield return www;
 
-            do
-            {
-                portrait = new Texture2D(4, 4, TextureFormat.DXT5, false);
-                www.LoadImageIntoTexture(portrait);
-            } while (portrait.isBogus());
+            portrait = new Texture2D(4, 4, TextureFormat.RGBA32, false);
+            www.LoadImageIntoTexture(portrait);
 
             unlockedCharsPortraits.Add(portrait);
+            // A failed download or bytes that are no image leave the 8x8 placeholder: it is not
+            // saved, so the portrait is fetched again at the next start.
+            if (portrait.isBogus())
+            {
+                ShowLoadingPanel(false);
+                continue;
+            }
             byte[] bytes = portrait.EncodeToPNG();
 
 

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -26,6 +27,12 @@ public abstract class HostTest : IDisposable
 		PlayerPrefs.SetInt("IsKilled", 1);
 		Scenes.Register();
 		Host.Load("SeleccionIdioma");
+	}
+
+	/// <summary>Lets the game run for some seconds; a game that hangs fails the test.</summary>
+	protected static void RunUnhung(float seconds)
+	{
+		Assert.True(Task.Run(() => Host.Run(seconds)).Wait(20000), "the game hangs");
 	}
 
 	public virtual void Dispose()

@@ -80,6 +80,15 @@ public class HubTests : HostTest
 		Assert.Same(portrait, Find(grid + "0/Card3/Mascara/Ilustracion").GetComponent<Image>().sprite);
 		Assert.Equal(5, ares.level);
 		Assert.Equal(14, DragonSouls.instance.dragonSouls);
+
+		// A portrait that can't be fetched hides the loading panel again and upgrades nothing.
+		File.Delete(Path.Combine(data, "DownloadedImages", "0.png"));
+		Find("Managers/DownloadImage").GetComponent<DownloadImage>().url = new[] { "file://" + Path.Combine(data, "none.png") };
+		big.SendInfoToDownloadImage();
+		Assert.NotNull(Find("LoadingPanel(Clone)"));
+		RunUnhung(0.5f);
+		Assert.Null(Find("LoadingPanel(Clone)"));
+		Assert.Equal(5, ares.level);
 		Assert.Empty(Host.errors);
 	}
 

@@ -36,7 +36,7 @@ public class StartTests : HostTest
 		ReturningPlayer();
 		Host.Step();
 		Serve();
-		Host.Run(2);
+		RunUnhung(2);
 		Assert.Equal("LoadingAsync", Application.loadedLevelName);
 		Assert.Empty(Host.errors);
 	}
@@ -86,9 +86,12 @@ public class StartTests : HostTest
 	{
 		Png(Web(0), 2, 3);
 		Png(Web(1), 2, 3);
-		// Gema's portrait is on disk already and not served: it is not fetched again.
+		// Gema's portrait is on disk already and not served: it is not fetched again. Cobre's on disk
+		// is no image: it shows Unity's placeholder.
 		Png(Disk(6), 5, 5);
-		ReturningStart("Ares", "Brisa", "Gema");
+		File.WriteAllText(Disk(2), "no image");
+		ReturningStart("Ares", "Brisa", "Cobre", "Gema");
+		Assert.Equal(8, Hero(2).Portraits.texture.width);
 		foreach (int i in new[] { 0, 1, 6 })
 		{
 			Assert.True(File.Exists(Disk(i)));
@@ -101,28 +104,35 @@ public class StartTests : HostTest
 	[Fact]
 	public void AFailedPortraitStopsTheChainWithoutACrash()
 	{
-		// Ares's URL fails, so Brisa's, though served, is not fetched.
-		Png(Web(1), 2, 3);
-		ReturningStart("Ares", "Brisa");
-		Assert.False(File.Exists(Disk(0)));
+		// Brisa's URL gives no image, so Cobre's, though served, is not fetched; Ares's, fetched
+		// before, is shown.
+		Png(Web(0), 2, 3);
+		File.WriteAllText(Web(1), "no image");
+		Png(Web(2), 2, 3);
+		ReturningStart("Ares", "Brisa", "Cobre");
+		Assert.Equal(2, Hero(0).Portraits.texture.width);
 		Assert.False(File.Exists(Disk(1)));
-		Assert.Null(Hero(1).Portraits);
+		Assert.False(File.Exists(Disk(2)));
+		Assert.Null(Hero(2).Portraits);
 	}
 
 	[Fact]
 	public void WithoutFirstLoadEveryHeroAtLevel3IsFetchedUnderTheLoadingPanel()
 	{
+		// Brisa's URL fails: nothing is saved for her, and the panel goes all the same.
 		Png(Web(0), 2, 3);
 		PlayerPrefs.SetInt("AresNivelPersonaje", 3);
+		PlayerPrefs.SetInt("BrisaNivelPersonaje", 3);
 		Scenes.Register();
 		Host.Load("Start");
 		Serve();
 		Host.Step();
 		Assert.NotNull(Host.Find("Canvas/Panel/LoadingPanel(Clone)"));
-		Host.Run(1);
+		RunUnhung(1);
 		Assert.Null(Host.Find("Canvas/Panel/LoadingPanel(Clone)"));
 		Assert.Equal(1, PlayerPrefs.GetInt("FirstLoad"));
 		Assert.True(File.Exists(Disk(0)));
+		Assert.False(File.Exists(Disk(1)));
 		Assert.Equal(2, Hero(0).Portraits.texture.width);
 		Assert.Empty(Host.errors);
 	}

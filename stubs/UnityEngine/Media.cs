@@ -19,9 +19,11 @@ namespace UnityEngine
 		// RGBA, 4 bytes a pixel, rows from the top as the image files have them.
 		byte[] pixels;
 		static Texture2D white;
+		// A compressed texture (DXT5) keeps loaded images compressed, as Unity does.
+		TextureFormat format = TextureFormat.RGBA32;
 
 		public Texture2D(int width, int height) { SetSize(width, height, new byte[width * height * 4]); }
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
+		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { this.format = format; }
 
 		public static Texture2D whiteTexture
 		{
@@ -51,8 +53,14 @@ namespace UnityEngine
 			}
 		}
 
+		// Unity encodes only uncompressed textures: a DXT5 one gives null.
 		public byte[] EncodeToPNG()
 		{
+			if (format == TextureFormat.DXT5)
+			{
+				Debug.Log("Unsupported texture format - needs to be uncompressed");
+				return null;
+			}
 			using (MemoryStream stream = new MemoryStream())
 			{
 				new ImageWriter().WritePng(pixels, width, height, StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha, stream);
