@@ -155,12 +155,11 @@ public class CharacterManager : Singletone<CharacterManager>
 	/// </summary>
 	public int unlock_Random_Champion ()
 	{
+		ready_to_unlock.Clear ();
 		foreach (var personaje in personajes)
 		{
 			if (personaje.level < 3)
 			{
-				// ready_to_unlock is static and never cleared here, so repeated calls add the same
-				// characters again.
 				ready_to_unlock.Add (personaje);
 			}
 		}

@@ -40,9 +40,9 @@ public class DECardBehavior : MonoBehaviour {
 		{
 		
 			
-            if (tag.Equals("CharacterCard")) {
+            if (tag.Equals("CharacterCard") && DECardGenerator.characterToUnlock != -1) {
                 // Unlocks the pending champion, then downloads its image by its index in
-                // personajes.
+                // personajes; a card dealt with none left (-1) unlocks nothing.
                 Singletone<CharacterManager>.instance.unlockChampion(CharacterManager.ready_to_unlock[CharacterManager.champion_to_unlock]);
 
                 StartCoroutine(Singletone<RequestImage>.instance.DownloadOnDemand(Singletone<CharacterManager>.instance.personajes.IndexOf(CharacterManager.ready_to_unlock[CharacterManager.champion_to_unlock])));

@@ -64,7 +64,8 @@ public class RequestImage : Singletone<RequestImage>
         if (!File.Exists(url))
         {
             Debug.Log("Requesting pic");
-            // Mode 2 sends the result to the daily event handler, not to LoadImage.
+            // Mode 2 sends the result to the daily event handler, not to LoadImage, as the disk
+            // branch below does.
             StartCoroutine(DownloadImage.instance.BeginDownload(characterToDownload, 2));
         }
         else
@@ -75,7 +76,7 @@ public class RequestImage : Singletone<RequestImage>
             Texture2D portrait = new Texture2D(4, 4, TextureFormat.DXT5, false);
             portrait.name = characterToDownload.ToString();
             www.LoadImageIntoTexture(portrait);
-            LoadImage(portrait);
+            AssetBundleAdapter.instance.ChangePortraitDailyEvent(characterToDownload, portrait);
         }
     }
 }

@@ -76,6 +76,12 @@ public class DailyTests : HostTest
 		Assert.True(portrait.enabled);
 		Assert.Equal(16, portrait.sprite.texture.width);
 		Assert.True(File.Exists(Path.Combine(data, "DownloadedImages", k + ".png")));
+		// A portrait already on disk goes to the card the same way.
+		Text name = hero.transform.Find("FrontCard/bgName/txtName").GetComponent<Text>();
+		name.text = "";
+		hero.GetComponent<DECardBehavior>().StartCoroutine(RequestImage.instance.DownloadOnDemand(k));
+		Host.Run(1);
+		Assert.Equal(Scenes.Heroes[k], name.text);
 
 		// The third pick ends the event: the end panel shows, the video panel does not.
 		button.show_video();
@@ -94,5 +100,29 @@ public class DailyTests : HostTest
 		icon = Host.Find("CanvasGroup/Canvas/LoginDiario");
 		Assert.False(icon.GetComponent<Image>().enabled || icon.GetComponent<LoginDiario>().dailyEvent.enabled);
 		Assert.Equal("", string.Join("\n", Host.errors));
+
+		// With every hero unlocked, none is left to unlock: 15 souls instead.
+		int now = souls.dragonSouls;
+		CharacterManager.instance.personajes.ForEach(c => c.level = 3);
+		Assert.Equal((-1, now + 15), (CharacterManager.instance.unlock_Random_Champion(), souls.dragonSouls));
+	}
+
+	/// <summary>With every hero unlocked, the hero card gives 15 souls when dealt, and its pick unlocks nothing.</summary>
+	[Fact]
+	public void AHeroCardWithNoHeroLeftGivesSoulsAndTurns()
+	{
+		DECardGenerator.onceController = false;
+		foreach (string h in Scenes.Heroes) PlayerPrefs.SetInt(h + "NivelPersonaje", 3);
+		ReturningPlayer();
+		Host.Run(1);
+		Host.Find("CanvasGroup/Canvas/LoginDiario").GetComponent<LoginDiario>().loginDiarioDone();
+		Host.Step();
+		Random.InitState(16);
+		Host.Step();
+		Assert.Equal((-1, 65), (DECardGenerator.characterToUnlock, DragonSouls.instance.dragonSouls));
+		Host.Click(Host.Find("Canvas/Daily Event/CardHero(Clone)"));
+		Host.Run(3);
+		Assert.True(Host.Find("Canvas/VideoPanel").activeSelf);
+		Assert.Empty(Host.errors);
 	}
 }
