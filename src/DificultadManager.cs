@@ -87,8 +87,8 @@ public class DificultadManager : Singletone<DificultadManager> {
 
     /// <summary>
     /// Life comes from the level gap. Equal levels give 1000 each; a gap of 1 to 5 raises the
-    /// higher side up to 1500 and lowers the other down to 500. Example: p1 at 5 and p2 at 7 give a
-    /// gap of -2, so P1 has 800 and P2 1200.
+    /// higher side up to 1500 and lowers the other down to 500, and a larger gap counts as 5.
+    /// Example: p1 at 5 and p2 at 7 give a gap of -2, so P1 has 800 and P2 1200.
     /// </summary>
     void calcularVidas()
     {
@@ -119,7 +119,7 @@ public class DificultadManager : Singletone<DificultadManager> {
                     vidaP1 = 1400;
                     vidaP2 = 600; 
                     break; 
-                case 5://+1000 -500
+                case 5: default: //+1000 -500
                     vidaP1 = 1500;
                     vidaP2 = 500; 
                     break; 
@@ -128,7 +128,7 @@ public class DificultadManager : Singletone<DificultadManager> {
         }
         else // caso para P2
         {
-            // Gaps above 5 either way match no case and keep the previous values.
+            // Gaps above 5 either way count as 5.
             diferenciaNivel *= -1; 
             switch (diferenciaNivel)
             {
@@ -148,7 +148,7 @@ public class DificultadManager : Singletone<DificultadManager> {
                     vidaP1 = 600;
                     vidaP2 = 1400;
                     break;
-                case 5:
+                case 5: default:
                     vidaP1 = 500;
                     vidaP2 = 1500;
                     break;

@@ -36,7 +36,7 @@ public class FixWeapons : MonoBehaviour
 		{
 			SimpleTrail.Deactivate();
 		}
-		if (anim)
+		if (!anim)
 		{
 			anim = obj.GetComponent<Animator>();
 		}
@@ -145,7 +145,9 @@ public class FixWeapons : MonoBehaviour
 		}
 		if (tempObj)
 		{
-			// The copy is made here; with a null tempObj the last obj is used again.
+			// The copy is made here, in place of the last one; with a null tempObj the last obj is
+			// used again.
+			Destroy(obj);
 			obj = Instantiate(tempObj);
 		}
 		trigger = true;

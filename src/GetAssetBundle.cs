@@ -7,8 +7,8 @@ using System.Collections;
 public class GetAssetBundle : MonoBehaviour 
 {
 	public string BundleURL = "C:/Users/Mibetia/Desktop/flashnatobundle.manifest";
-	public string AssetName;	
-	public int version;	
+	public string AssetName = "flashnatobundle";	
+	public int version = 1;	
 	private string progress;
 
 	// Use this for initialization
@@ -19,12 +19,11 @@ public class GetAssetBundle : MonoBehaviour
 
 	IEnumerator DownloadAndCache ()
 	{
-		// The cache version passed is always 1; the version field is not used here.
-		WWW www = WWW.LoadFromCacheOrDownload(BundleURL, 1);
+		WWW www = WWW.LoadFromCacheOrDownload(BundleURL, version);
 		yield return www;
 
 		AssetBundle bundle = www.assetBundle;
-		AssetBundleRequest assetLoadRequest = bundle.LoadAssetAsync("flashnatobundle", typeof(GameObject));
+		AssetBundleRequest assetLoadRequest = bundle.LoadAssetAsync(AssetName, typeof(GameObject));
 		yield return assetLoadRequest;
 
 		GameObject obj = assetLoadRequest.asset as GameObject;

@@ -49,8 +49,9 @@ public class Multilenguaje : Singletone<Multilenguaje> {
         diccionario = new List<Palabra>(); 
         TextAsset t = (TextAsset)Resources.Load("Diccionario");
         string tt = t.ToString();
-        // Each line is id|text0|text1|..., and a text's column after the id is its language index.
-        string[] _lineas = tt.Split('\n');
+        // Each line is id|text0|text1|..., and a text's column after the id is its language index;
+        // empty lines are skipped.
+        string[] _lineas = tt.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
         string[] _linea;
         foreach (string _e in _lineas)
         {

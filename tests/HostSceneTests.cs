@@ -155,7 +155,7 @@ public class HostSceneTests : HostTest
 		Host.Run(0.1f);
 		Assert.NotNull(GameObject.Find("Shield(Clone)"));
 		Assert.NotNull(GameObject.Find("Axe(Clone)"));
-		Assert.Single(Directory.GetFiles(Path.Combine(data, "WWWCache"), "*_1"));
+		Assert.Single(Directory.GetFiles(Path.Combine(data, "WWWCache"), "*_7"));
 		Assert.Empty(Host.errors);
 	}
 
@@ -225,6 +225,7 @@ public class HostSceneTests : HostTest
 			w.targetRight = at(1);
 			w.targetLeft = at(2);
 			w.obj = Go("Weapon");
+			w.obj.AddComponent<Animator>();
 			w.SimpleTrail = Add<Xft.XWeaponTrail>(w);
 			return w;
 		};
@@ -239,7 +240,7 @@ public class HostSceneTests : HostTest
 		Host.Step();
 		a.Init(null);
 		Host.Step();
-		Assert.Equal(1, a.obj.transform.position.x);
+		Assert.Equal((1f, "silly_dancing"), (a.obj.transform.position.x, a.anim.lastState));
 		a.transform.eulerAngles = V(0, 270, 0);
 		Host.Run(0.3f);
 		Assert.Equal((2f, true), (a.obj.transform.position.x, a.SimpleTrail.active));
@@ -251,6 +252,14 @@ public class HostSceneTests : HostTest
 		UFE.Hit(null, null, null);
 		Host.Run(0.3f);
 		Assert.Equal((8f, false), (b.obj.transform.position.x, b.SimpleTrail.active));
+
+		// Each attack's copy of the weapon takes the place of the last one.
+		GameObject axe = Host.Prefab("Axe");
+		b.Init(axe);
+		GameObject first = b.obj;
+		b.Init(axe);
+		Host.Step();
+		Assert.True(first == null && b.obj);
 	}
 
 	[Fact]
