@@ -62,4 +62,6 @@ public class AddSoulstones : MonoBehaviour {
             print("end round");
         }
     }
+
+    void OnDestroy() { UFE.OnGameEnds -= OnRoundEnds; }
 }

@@ -59,4 +59,12 @@ public class Admob_customScript : MonoBehaviour
     private void OnInterstisialsClosed()
     {
     }
+
+    void OnDestroy()
+    {
+        GoogleMobileAd.OnInterstitialLoaded -= OnInterstisialsLoaded;
+        GoogleMobileAd.OnInterstitialFailedLoading -= OnInterstisialsFailedLoading;
+        GoogleMobileAd.OnInterstitialOpened -= OnInterstisialsOpen;
+        GoogleMobileAd.OnInterstitialClosed -= OnInterstisialsClosed;
+    }
 }

@@ -41,9 +41,9 @@ public class AssetBundleLoader : MonoBehaviour {
 			// A download error throws and ends the coroutine before the bundle is used.
 			if (www.error != null) throw new Exception("WWW download had an error:" + www.error);
 			AssetBundle bundle = www.assetBundle;
-            // An empty first name instantiates the main asset. Otherwise AssetName[0] is the
-            // prefab name and AssetName[1] the image name, so image needs at least two entries.
-            if (AssetName[0] == string.Empty) // Load the scene from the AssetBundle.
+            // No name or an empty first name instantiates the main asset. Otherwise AssetName[0] is
+            // the prefab name and AssetName[1] the image name, so image needs at least two entries.
+            if (AssetName.Length == 0 || AssetName[0] == string.Empty) // Load the scene from the AssetBundle.
             {  
                 Instantiate(bundle.mainAsset);
             }
