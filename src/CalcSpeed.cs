@@ -33,11 +33,11 @@ public class CalcSpeed : MonoBehaviour {
         if (activateTrail == true)
         {
             xWeapon.Activate();
-            StartCoroutine(MyCoroutine());
+            StartCoroutine(StopTrail());
         }
     }
 
-    IEnumerator MyCoroutine()
+    IEnumerator StopTrail()
     {
         yield return 31;
         xWeapon.StopSmoothly(0.3f);

@@ -1,25 +1,25 @@
 using UnityEngine;
 
 public class CheckPlayerPrefs : MonoBehaviour {
-    private GameObject temp;
+    private GameObject rewardPanel;
 	// Use this for initialization
 	void Start () {
-        temp = GameObject.Find("CanvasGroup/Canvas/CreditsScreen(Clone)/RewardPanel");
+        rewardPanel = GameObject.Find("CanvasGroup/Canvas/CreditsScreen(Clone)/RewardPanel");
         if(PlayerPrefs.GetInt("Rewarded") == 1)
         {
-            temp.SetActive(true);
+            rewardPanel.SetActive(true);
             Singletone<DragonSouls>.instance.dragonSouls += 36;
             // Clearing the flag after crediting means each grant pays out only once across
             // launches.
             PlayerPrefs.SetInt("Rewarded",0);
         }
-        else temp.SetActive(false);
+        else rewardPanel.SetActive(false);
 
 	}
 
     public void Close()
     {
-        temp.SetActive(false);
+        rewardPanel.SetActive(false);
     }
 
 }

@@ -10,7 +10,7 @@ public class TutorialManager : Singletone<TutorialManager>
     public List<Character> TutorialHeroes;
     public List<Transform> PickPrefabsPositions;
     public GameObject PickAHeroPanel;
-    List<Animator> tutorialHeroes3;
+    List<Animator> tutorialHeroAnimators;
     public bool Earth, Good;
 
     public TutorialManager()
@@ -97,7 +97,7 @@ public class TutorialManager : Singletone<TutorialManager>
                 TutorialHeroes.Add(c);
             }
         }
-        tutorialHeroes3 = new List<Animator>();
+        tutorialHeroAnimators = new List<Animator>();
 
         for (int i = 0; i < 3; i++)
         {
@@ -105,7 +105,7 @@ public class TutorialManager : Singletone<TutorialManager>
             // Hit boxes are turned off on these display models, which are shown at 3x scale.
             p.GetComponent<HitBoxesScript>().enabled = false;
             p.transform.localScale = new Vector3(3f, 3f, 3f);
-            tutorialHeroes3.Add(p.GetComponent<Animator>());
+            tutorialHeroAnimators.Add(p.GetComponent<Animator>());
         }
     }
 
@@ -119,7 +119,7 @@ public class TutorialManager : Singletone<TutorialManager>
         alreadyPickedAHero = true;
 
         yeahh();
-        tutorialHeroes3[n].SetTrigger("pick");
+        tutorialHeroAnimators[n].SetTrigger("pick");
 
         CharacterManager.instance.unlockChampion(TutorialHeroes[n]);
         // Marks the first run as done.
