@@ -54,8 +54,7 @@ public class AssetBundleLoader : MonoBehaviour {
                 }
                 if (image)
                 {
-                    Texture2D portrait = new Texture2D(0, 0);
-                    portrait = (Texture2D)bundle.LoadAsset(AssetName[1]);
+                    Texture2D portrait = (Texture2D)bundle.LoadAsset(AssetName[1]);
                     print(portrait.name); 
                     // The portrait always goes to character slot 32.
                     Singletone<AssetBundleAdapter>.instance.ChangeCharacterPortraitWhenBuy(32, portrait);

@@ -44,9 +44,7 @@ public class Card : MonoBehaviour
 	}
 
 	private void update_required_souls() {
-		int nivel = 0;
-
-		nivel = Singletone<CharacterManager>.instance.personajes[indice].level;
+		int nivel = Singletone<CharacterManager>.instance.personajes[indice].level;
 
 		// Levels 0 to 3 are all treated as 3, so the cost below 4 is always 12.
 		if (nivel <= 3) { 
@@ -88,10 +86,9 @@ public class Card : MonoBehaviour
 	public void upgrade()
 	{	
 
-		int nivel = 0;
 		int dragonSouls = Singletone<DragonSouls>.instance.dragonSouls;
 
-		nivel = Singletone<CharacterManager>.instance.personajes[indice].level;
+		int nivel = Singletone<CharacterManager>.instance.personajes[indice].level;
 
 		if (nivel <= 3) { 
 			nivel = 3;

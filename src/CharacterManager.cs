@@ -145,7 +145,7 @@ public class CharacterManager : Singletone<CharacterManager>
 		if (PlayerPrefs.GetInt ("RATE_ME", 0) == 0 && Time.realtimeSinceStartup > 120 && !ratedShow)
 		{
 			ratedShow = true;
-			GameObject gob = Instantiate (RateMePanel);
+			Instantiate (RateMePanel);
 		}
 	}
 

@@ -297,7 +297,7 @@ public class DownloadImage : Singletone<DownloadImage>
             else
             {
                 Debug.Log("loadingPanel isnt null");
-                loadingPanelInstance = Instantiate(loadingPanel) as GameObject;
+                loadingPanelInstance = Instantiate(loadingPanel);
             }
             // Needs an object named "Canvas" with at least one child.
             loadingPanelInstance.transform.SetParent(GameObject.Find("Canvas").transform.GetChild(0), false);

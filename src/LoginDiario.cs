@@ -9,7 +9,7 @@ public class LoginDiario : MonoBehaviour {
     private string KEY_login_diario = "key_login_diario_"; 
     void Awake()
     {
-        i = (Image)GetComponent(typeof(Image));
+        i = GetComponent<Image>();
          // The key holds the year and the day of the year, as key_login_diario_<year>_45, so each
          // calendar day has its own flag and the icon comes back the next day.
          if (PlayerPrefs.GetInt(KEY_login_diario + DateTime.Now.Year.ToString() + "_" + DateTime.Now.DayOfYear.ToString(), 0) ==1 ) {

@@ -18,7 +18,6 @@ public class UpdateCharactersAvailable : MonoBehaviour {
 
     void updateCharactersAvailable()
     {
-        int count = 0;
         List<int> personajes = new List<int>();
         // Only characters at level 3 or above can be picked, and story and versus get the same
         // list.
@@ -27,7 +26,6 @@ public class UpdateCharactersAvailable : MonoBehaviour {
             if (CharacterManager.instance.personajes[i].level>=3)
             {
                 personajes.Add(i);
-                count++;
             }
         }
         UFE.config.storyMode.selectableCharactersInStoryMode = personajes;

@@ -63,7 +63,6 @@ namespace UnityEngine
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 		public override string name { get { return owner.name; } set { owner.name = value; } }
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
 	}
 
