@@ -16,7 +16,7 @@ public class DailyTests : HostTest
 	}
 
 	/// <summary>
-	/// J9: a returning player's hub shows the daily icon once a day; the event deals three cards (seed 16:
+	/// A returning player's hub shows the daily icon once a day; the event deals three cards (seed 16:
 	/// CardStone3, a hero card, CardStone1); one pick per finished video; three picks end the event.
 	/// </summary>
 	[Fact]

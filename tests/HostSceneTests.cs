@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The host-only jobs J12, J13, J15 and J16, each run by a small host scene.</summary>
+/// <summary>What only the host starts (splash and loading screens, asset bundles, fighters' props, scene setup), each run by a small host scene.</summary>
 public class HostSceneTests : HostTest
 {
 	static Vector3 V(float x, float y, float z) { return new Vector3(x, y, z); }

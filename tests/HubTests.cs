@@ -4,7 +4,7 @@ using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J4-J6, J10, J11, J14 in the hub: cards, souls, ads, rate me, the connection check, Google Play.</summary>
+/// <summary>The hub: cards, souls, ads, rate me, the connection check, Google Play.</summary>
 public class HubTests : HostTest
 {
 	const string Offline = "http://127.0.0.1:1/";

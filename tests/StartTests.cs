@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J1-J3: the language pick, the first-run tutorial, the returning start with its portraits, the flag.</summary>
+/// <summary>The language pick, the first-run tutorial, the returning start with its portraits, the flag.</summary>
 public class StartTests : HostTest
 {
 	string Disk(int i) { return Path.Combine(data, "DownloadedImages", i + ".png"); }
